@@ -15,7 +15,7 @@ public class PlayerAttack : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        enabled = true;
+        enable = true;
         damageAmount = 0;
         attackTimer = 0.0f;
         coolDown = 1.8f;
