@@ -7,6 +7,8 @@ public class Level
 {
     public GameObject player, enemy, enemy1, enemy2, bullet, rightDoor, leftDoor;
     static readonly Quaternion facingPlayer = Quaternion.AngleAxis(180f, Vector3.up);
+    // Bullets pass through the triggers that sense reach: the blade and the enemies' ranges.
+    const int Bullets = 8, Reach = 9;
 
     public Level()
     {
@@ -19,6 +21,7 @@ public class Level
         var attack = player.AddComponent<PlayerAttack>();
         Make("HealthBar", "Untagged", 0f, player).AddComponent<Slider>();
         GameObject hand = Make("Hand", "Untagged", 1f, player);
+        hand.layer = Reach;
         hand.AddComponent<MeshCollider>().isTrigger = true;
         hand.AddComponent<BladeCollider>();
 
@@ -28,7 +31,9 @@ public class Level
         Make("SpawnedDisplay", "SpawnedDisplay", 0f).AddComponent<Text>();
         Make("NextStageUI", "NextStageUI", 0f).AddComponent<Text>().enabled = false;
 
+        Physics.IgnoreLayerCollision(Bullets, Reach);
         bullet = Make("Bullet", "Bullet", 0f);
+        bullet.layer = Bullets;
         Trigger(bullet, 0.1f);
         bullet.AddComponent<Rigidbody>();
         bullet.AddComponent<AudioSource>();
@@ -73,6 +78,7 @@ public class Level
         Make("HealthBar", "Untagged", 0f, prefab).AddComponent<Slider>();
         Make("Poof", "Untagged", 0f, prefab).AddComponent<ParticleSystem>();
         GameObject range = Make("Range", "Untagged", 0f, prefab);
+        range.layer = Reach;
         Trigger(range, 10f);
         range.AddComponent<RangeFinder>();
         attack.spawnPoint = Make("SpawnPoint", "Untagged", 1f, prefab).transform;

@@ -6,7 +6,7 @@ public class bullet_helper : MonoBehaviour {
     
     private AudioSource shot;
     /// <summary>
-    /// Every projectile is removed 2 seconds after Start, whatever it hits.
+    /// A projectile that hits nothing is removed 2 seconds after Start.
     /// </summary>
     private float destructTime = 2.0f;   // Time until destroy happens to this object
     /// <summary>
@@ -27,7 +27,7 @@ public class bullet_helper : MonoBehaviour {
         GetComponent <Rigidbody>().AddForce (transform.forward * bulletSpeed);
     }
 
-    void onTriggerEnter (Collider col)
+    void OnTriggerEnter (Collider col)
     {
         Destroy (gameObject);
 

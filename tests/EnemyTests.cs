@@ -63,7 +63,7 @@ public class EnemyTests
     }
 
     [Fact]
-    public void AnEnemyInRangeFiresOneBulletThatFliesForTwoSeconds()
+    public void AnEnemyInRangeFiresOneBulletThatStopsAtThePlayerOrAfterTwoSeconds()
     {
         Level level = Play.Start();
         var animator = level.enemy.GetComponent<Animator>();
@@ -74,9 +74,15 @@ public class EnemyTests
         float z = bullet.transform.position.z;
         Play.Run(0.02f);
         Assert.Equal(z - 0.4f, bullet.transform.position.z, 0.001f);
+        Play.Run(0.4f);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Bullet"));
+
+        level = Play.Start();
+        Play.Run(0.06f);
+        level.player.transform.position = new Vector3(5f, 0f, 0f);
         Play.Run(1.9f);
         Assert.False(level.enemy.GetComponentInChildren<RangeFinder>().inRange);
-        Assert.False(animator.GetBool("Shooting"));
+        Assert.False(level.enemy.GetComponent<Animator>().GetBool("Shooting"));
         Assert.Single(GameObject.FindGameObjectsWithTag("Bullet"));
         Play.Run(0.1f);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Bullet"));

@@ -89,6 +89,18 @@ namespace UnityEngine
 
     public class MeshCollider : Collider { }
 
+    public static class Physics
+    {
+        internal static readonly HashSet<(int, int)> ignored = new HashSet<(int, int)>();
+
+        // Colliders on these two layers no longer touch.
+        public static void IgnoreLayerCollision(int layer1, int layer2)
+        {
+            ignored.Add((layer1, layer2));
+            ignored.Add((layer2, layer1));
+        }
+    }
+
     // No gravity; a force is taken in at the next physics step.
     public class Rigidbody : Component
     {

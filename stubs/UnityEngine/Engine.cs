@@ -123,8 +123,9 @@ namespace UnityEngine
                     Send(behaviour, message);
         }
 
-        // Colliders are spheres of their radius; a pair of different roots, one a trigger, touches
-        // while they overlap. A pair that ends because an object left gets no exit.
+        // Colliders are spheres of their radius; a pair of different roots, one a trigger, on layers
+        // that are not ignored, touches while they overlap. A pair that ends because an object left
+        // gets no exit.
         static void Triggers()
         {
             var colliders = Live<Collider>();
@@ -134,6 +135,7 @@ namespace UnityEngine
                 {
                     Collider a = colliders[i], b = colliders[j];
                     if ((a.isTrigger || b.isTrigger) && Root(a.transform) != Root(b.transform)
+                        && !Physics.ignored.Contains((a.gameObject.layer, b.gameObject.layer))
                         && Vector3.Distance(a.transform.position, b.transform.position) < a.radius + b.radius)
                         overlapping.Add((a, b));
                 }

@@ -80,6 +80,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public string tag = "Untagged";
+        public int layer;
         internal bool active = true;
         internal List<Component> components = new List<Component>();
 
