@@ -13,7 +13,7 @@ public class EnemyHealth : MonoBehaviour
     [System.NonSerialized]
     public PlayerHealth playerHealth;
     
-    private AudioSource dead;
+    private AudioSource deathSound;
     private CapsuleCollider capsuleCollider;
     public   bool isDead;
     
@@ -21,7 +21,7 @@ public class EnemyHealth : MonoBehaviour
     private float waitTime;         // Time in seconds before object gets destroyed
 
     private ThirdPersonCharacter character;
-    private AICharacterControl cha;
+    private AICharacterControl aiControl;
     private enemySpawner spawner;
     
 
@@ -32,11 +32,11 @@ public class EnemyHealth : MonoBehaviour
         playerHealth = GameObject.FindGameObjectWithTag ("Player").GetComponent<PlayerHealth>();
         deathPoof = GetComponentInChildren<ParticleSystem>();
         character = GetComponent<ThirdPersonCharacter>();
-        cha = GetComponent<AICharacterControl>();
+        aiControl = GetComponent<AICharacterControl>();
         
         // Get other components on prefab
         capsuleCollider = GetComponent <CapsuleCollider>();
-        dead = GetComponent <AudioSource>();
+        deathSound = GetComponent <AudioSource>();
         healthSlider = GetComponentInChildren<Slider>();
         // Gives the death sound and particle effect 0.75 seconds to play before the object is
         // removed.
@@ -75,11 +75,11 @@ public class EnemyHealth : MonoBehaviour
         spawner.deadEnemy();
 
         // Stop enemy movement
-        cha.enabled = false;
+        aiControl.enabled = false;
         character.enabled = false;
 
         // Setup Collider so nothing happens to Enemy after death
-        dead.Play();
+        deathSound.Play();
         // As a trigger, the body no longer blocks anything during the delay before it is
         // destroyed.
         capsuleCollider.isTrigger = true;
